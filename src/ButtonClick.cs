@@ -53,7 +53,12 @@ public class ButtonClick : MonoBehaviour
             
     }
 
+    /// <summary>
+    /// Resumes the timer, which Fold leaves paused when time ran out, and loads the start menu.
+    /// </summary>
     public void LoadStart()
     {
+        TimerCheck.paused = false;
+        SceneManager.LoadScene(0);
     }
 }
