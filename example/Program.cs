@@ -115,9 +115,10 @@ public static class Program
         foreach (GameObject o in Object.FindObjectsOfType<GameObject>())
         {
             Text text = o.GetComponent<Text>();
+            SpriteRenderer sprite = o.GetComponent<SpriteRenderer>();
             Animator animator = o.GetComponent<Animator>();
             Console.WriteLine($"[{o.name}]" + (text == null ? "" : $" \"{text.text}\"") +
-                (o.GetComponent<SpriteRenderer>() == null ? "" : " sprite " + o.GetComponent<SpriteRenderer>().sprite.name) +
+                (sprite == null ? "" : " sprite " + sprite.sprite.name) +
                 (animator?.playedState == null ? "" : " playing " + animator.playedState) +
                 (o.GetComponent<AudioSource>()?.isPlaying == true ? " sound on" : ""));
         }
@@ -140,7 +141,7 @@ public static class Program
         scene = index;
         Console.WriteLine($"== scene {index}");
         buttons.Clear();
-        List<GameObject> kept = new List<GameObject>(Object.FindObjectsOfType<GameObject>());
+        List<GameObject> before = new List<GameObject>(Object.FindObjectsOfType<GameObject>());
         if (index == 0)
         {
             BuildMenu();
@@ -154,7 +155,7 @@ public static class Program
             BuildLevel(index);
         }
         List<GameObject> built = new List<GameObject>(Object.FindObjectsOfType<GameObject>());
-        built.RemoveAll(kept.Contains);
+        built.RemoveAll(before.Contains);
         built.ForEach(o => o.SendMessage("Awake"));
         built.ForEach(o => o.SendMessage("Start"));
     }

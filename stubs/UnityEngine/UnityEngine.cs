@@ -80,7 +80,7 @@ namespace UnityEngine
         /// </summary>
         public void SendMessage(string methodName)
         {
-            foreach (Component component in components.ToArray())
+            foreach (Component component in components)
             {
                 component.GetType()
                     .GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)
