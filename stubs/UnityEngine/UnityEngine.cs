@@ -314,7 +314,7 @@ namespace UnityEngine.SceneManagement
         /// <summary>
         /// The build index asked for in this frame, or -1.
         /// </summary>
-        public static int requestedIndex = -1;
+        private static int requestedIndex = -1;
 
         public static void LoadScene(int sceneBuildIndex)
         {
