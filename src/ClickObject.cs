@@ -29,10 +29,10 @@ public class ClickObject : MonoBehaviour {
 
     public AudioSource ErrorAudio;
     public AudioSource RightAudio;
-	OnHovered hovered = new OnHovered();
+	OnHovered hovered;
 
 	// Use this for initialization
-	void Start () { }
+	void Start () { hovered = GetComponent<OnHovered>(); }
 
 	// Update is called once per frame
 	void Update () {

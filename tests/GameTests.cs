@@ -165,7 +165,8 @@ public class GameTests
     public void WrongChoiceIsRecordedAndClickedOnceUnlessItsScoreTextIsEmpty()
     {
         Begin(1);
-        Play("click Wrong", "press ErrorButton", "click Wrong");
+        Play("hover Wrong", "click Wrong", "press ErrorButton", "click Wrong");
+        Assert.False(Get<OnHovered>("Wrong").onHovered);
         Assert.Equal(new[] { "Сцена 1: неверный выбор" }, ScoreInfo.wrongAnswers);
         Assert.Equal(10800 - 5 * 60, TimerCheck.totalTime);
         Begin(2);
