@@ -9,8 +9,8 @@ using Object = UnityEngine.Object;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of ../shared/JOBS.md, played through the start (example/) with typed commands, as a
-/// player would; the scripts' statics are set back first, since they outlive a run.
+/// What a player does in the game, played through the start (example/) with typed commands;
+/// the scripts' statics are set back first, since they outlive a run.
 /// </summary>
 public class GameTests
 {
